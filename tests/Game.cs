@@ -35,10 +35,16 @@ public abstract class Game {
 		Engine.Run(2);
 	}
 
-	//Com ActionButton.LoadLevel
-	protected static void OpenLevel (int level) {
+	//Com ActionButton.LoadLevel; l'escena es fa sense els Start, per tocar-ne els camps
+	protected static void BuildLevel (int level) {
 		game.SetCurrentLevel(level);
-		Open(Scenes.LevelScene(level));
+		Application.LoadLevel(Scenes.LevelScene(level));
+		Engine.Run(1);
+	}
+
+	protected static void OpenLevel (int level) {
+		BuildLevel(level);
+		Engine.Run(1);
 	}
 
 	protected static T Get<T> (string name) where T : Component {
@@ -57,6 +63,10 @@ public abstract class Game {
 	protected static int Count (string name) {
 		List<GameObject> objects = (List<GameObject>) typeof(Engine).GetField("objects", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
 		return objects.Count(o => o.name == name);
+	}
+
+	protected static float Distance (Vector3 a, Vector3 b) {
+		return MathF.Sqrt((a - b).sqrMagnitude);
 	}
 
 	protected string[] Lines () {
