@@ -73,7 +73,8 @@ public class LevelTests : Game {
 		player.position = new Vector3(2f, 0f, 35f);
 		Engine.Run(1);
 		Assert.Equal("0011110", Shown());
-		Assert.Contains("Sound: corner", Lines());
+		Engine.Run(1);
+		Assert.Single(Lines(), l => l == "Sound: corner");
 	}
 
 	[Fact]

@@ -26,7 +26,7 @@ public class PanelTests : Game {
 		Assert.Contains("Sound: levelCompleted", Lines());
 		Assert.Equal(1f, Get<UIPanel>("EndLevelPanel").alpha);
 		AssertPaused(true);
-		Assert.Equal(new[] { 0f, 1f, 1f }, new[] { "Star1", "Star2", "Star3" }.Select(s => Get<UISprite>(s).alpha));
+		Assert.Equal(new[] { 1f, 1f, 1f }, new[] { "Star1", "Star2", "Star3" }.Select(s => Get<UISprite>(s).alpha));
 		Assert.Equal(3, PlayerPrefs.GetInt("starsForLevel1"));
 		Assert.Equal((2, 2), (game.currentLevel, PlayerPrefs.GetInt("lastlevelCompleted")));
 		Get<Window>("EndLevelPanel").Continue();

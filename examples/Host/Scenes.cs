@@ -141,6 +141,8 @@ public static class Scenes {
 			panel.AddComponent<Window>();
 		}
 		Stars(Find("EndLevelPanel"));
+		//La primera estrella sempre es guanya; es veu amb el panell
+		Find("Star1").GetComponent<UISprite>().alpha = 1f;
 		foreach (string name in new[] { "PauseButton", "MenuButton" }) {
 			GameObject button = Make(name, "GUIButton");
 			button.AddComponent<UIButton>();
