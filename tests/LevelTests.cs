@@ -34,7 +34,7 @@ public class LevelTests : Game {
 		Engine.Run(29);
 		Assert.NotNull(Get<OxygenTank>("OxygenTank"));
 		Engine.Run(2);
-		Assert.Null(Get<OxygenTank>("OxygenTank"));
+		Assert.Equal(0, Count("OxygenTank"));
 
 		toxin.valueCurrent = 5;
 		Get<ToxicBar>("ToxicBar").ReduceToxic();
@@ -79,14 +79,17 @@ public class LevelTests : Game {
 
 	[Fact]
 	public void CameraFollowsBehindZoomsTurnsWithTheMouseAndMutesWhilePaused () {
-		OpenLevel(1);
+		BuildLevel(1);
 		Transform camera = GameObject.FindGameObjectWithTag("MainCamera").transform;
+		camera.rotation = Quaternion.Euler(20f, 0f, 0f);
 		Engine.Run(5);
-		Assert.Equal(1.5f, Distance(camera.position, player.position), 0.01f);
+		Assert.Equal(20f, camera.eulerAngles.x, 0.1f);
+		//Mira l'alcaria del jugador, targetHeight
+		Assert.Equal(1.5f, Distance(camera.position, player.position + new Vector3(0f, 0.1f, 0f)), 0.01f);
 		Assert.True(camera.position.z < player.position.z);
 		Input.SetAxis("Mouse ScrollWheel", 1f);
 		Engine.Run(30);
-		Assert.Equal(0.15f, Distance(camera.position, player.position), 0.01f);
+		Assert.Equal(0.15f, Distance(camera.position, player.position + new Vector3(0f, 0.1f, 0f)), 0.01f);
 		Input.SetAxis("Mouse ScrollWheel", 0f);
 
 		camera.GetComponent<CameraControllercs>().allowMouseInputX = true;
@@ -123,8 +126,10 @@ public class LevelTests : Game {
 		OpenLevel(1);
 		MyCam follower = new GameObject("MyCam").AddComponent<MyCam>();
 		follower.target = player.gameObject;
+		follower.transform.rotation = Quaternion.Euler(0f, 90f, 0f);
 		Engine.Run(2);
 		Assert.Equal(1.5f, Distance(follower.transform.position, player.position), 0.01f);
+		Assert.Equal(player.position.y, follower.transform.position.y, 0.01f);
 
 		new GameObject("Feeler").AddComponent<CameraController>().transform.position = new Vector3(0f, 0f, -20f);
 		GameObject wall = new GameObject("Wall");
@@ -139,6 +144,16 @@ public class LevelTests : Game {
 		console.GetStringBuilder().Clear();
 		Engine.Run(1);
 		Assert.Equal(new[] { "" }, Lines());
+
+		//MyCam mira a dalt nomes la capa 9
+		GameObject ceiling = new GameObject("Ceiling");
+		ceiling.AddComponent<Collider>().size = new Vector3(1f, 0.1f, 2f);
+		ceiling.transform.position = player.position + new Vector3(0f, 0.1f, 0f);
+		Engine.Run(1);
+		Assert.DoesNotContain("alguna vez", Lines());
+		ceiling.layer = 9;
+		Engine.Run(1);
+		Assert.Contains("alguna vez", Lines());
 	}
 
 	[Fact]

@@ -109,6 +109,8 @@ public class SwimTests : Game {
 		Engine.Run(1);
 		Assert.Equal(3.6f, enemy.speed, 0.001f);
 		Assert.False(enemy.canbite);
+		Engine.Run(3);
+		Assert.Equal(3.6f, enemy.speed, 0.001f);
 
 		enemy.transform.position = new Vector3(3f, 0f, player.position.z);
 		Engine.Run(1);

@@ -112,8 +112,8 @@ public class CameraControllercs : MonoBehaviour
 
 		//Guardem el valor del angle x i y
 		var angles = transform.eulerAngles;
-		xDeg = angles.x;
-		yDeg = angles.y;
+		xDeg = angles.y;
+		yDeg = angles.x;
 
 		//Guardem la distança del target.
 		currentDistance = distance;
@@ -269,7 +269,7 @@ public class CameraControllercs : MonoBehaviour
 		currentDistance = Mathf.Clamp(currentDistance, minDistance, maxDistance);
 		
 		// Recalculate position based on the new currentDistance
-		position = target.transform.position - (rotation * Vector3.forward * currentDistance);
+		position = target.transform.position - (rotation * Vector3.forward * currentDistance + vTargetOffset);
 
 		transform.rotation = rotation;
 

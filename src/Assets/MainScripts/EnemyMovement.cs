@@ -166,7 +166,7 @@ public class EnemyMovement : MonoBehaviour {
 			Physics.IgnoreLayerCollision(10,11,false);
 
 			//Reduim la velocitat per defecte
-			speed = ((playermov.speed >= speed)? speed:playermov.speed) * 0.9f;
+			speed = (playermov.speed >= speed)? speed:playermov.speed * 0.9f;
 
 			//Indiquem que no es pot mosetjar
 			canbite = false;

@@ -11,8 +11,8 @@ public class MyCam : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		var angles = this.transform.eulerAngles;
-		this.xDeg = angles.x;
-		this.yDeg = angles.y;
+		this.xDeg = angles.y;
+		this.yDeg = angles.x;
 	}
 	
 	// Update is called once per frame
@@ -25,7 +25,7 @@ public class MyCam : MonoBehaviour {
 		RaycastHit rho;
 
 		//Mirem a dalt
-		bool touchAnObject = Physics.Raycast(target.transform.position,target.transform.TransformDirection(Vector3.up),out rho,0.09f,9);
+		bool touchAnObject = Physics.Raycast(target.transform.position,target.transform.TransformDirection(Vector3.up),out rho,0.09f,1 << 9);
 
 		if (touchAnObject){
 			Debug.Log("alguna vez");

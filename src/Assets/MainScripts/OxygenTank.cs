@@ -51,8 +51,8 @@ public class OxygenTank : MonoBehaviour {
 			//Soroll
 			AudioSource.PlayClipAtPoint(gettank,transform.position);
 
-			//Destruim el component
-			Destroy(this,1f);
+			//Destruim el tanc
+			Destroy(gameObject,1f);
 
 		}
 

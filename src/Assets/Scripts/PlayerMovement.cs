@@ -134,7 +134,7 @@ public class PlayerMovement : MonoBehaviour {
 	public void ReduceLife(int typereduction){
 		energybar.valueCurrent -= 25;
 
-		GameObject gob = new GameObject();
+		GameObject gob = null;
 		if(typereduction == 1){
 			AudioSource.PlayClipAtPoint(obsCollision, transform.position);
 			gob = Instantiate(Resources.Load("Prefabs/CFX_Hit_C White"), transform.position , transform.rotation) as GameObject;
