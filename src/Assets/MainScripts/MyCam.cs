@@ -22,10 +22,10 @@ public class MyCam : MonoBehaviour {
 
 		float currentRotationAngle = this.transform.eulerAngles.y;
 
-		RaycastHit rho;
+		RaycastHit hit;
 
 		//Mirem a dalt
-		bool touchAnObject = Physics.Raycast(target.transform.position,target.transform.TransformDirection(Vector3.up),out rho,0.09f,1 << 9);
+		bool touchAnObject = Physics.Raycast(target.transform.position,target.transform.TransformDirection(Vector3.up),out hit,0.09f,1 << 9);
 
 		if (touchAnObject){
 			Debug.Log("alguna vez");
