@@ -152,10 +152,10 @@ public class EnemyMovement : MonoBehaviour {
 			}
 		}
 
-		Vector3 posEnemyrespectPlayer = playertransf.InverseTransformPoint(new Vector3(xobjective,yobjective,zobjective));
+		Vector3 posWaypointrespectPlayer = playertransf.InverseTransformPoint(new Vector3(xobjective,yobjective,zobjective));
 
 		//Diferencia entre distancies
-		betweendistance = posEnemyrespectPlayer.sqrMagnitude - sqrtowaypoint;
+		betweendistance = posWaypointrespectPlayer.sqrMagnitude - sqrtowaypoint;
 
 		//Si la distancia del player es mes gran que la del enemic i el waypoint actual del player es mes gran que la del enemic
 		//Posem a l'enemic el mateix moviment del player a no ser que la velocitat actual sigui mes petita, ho farem un pel mes lent.
